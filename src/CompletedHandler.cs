@@ -1,0 +1,4 @@
+/// <summary>
+/// Delegate type for a parameterless callback that returns nothing.
+/// </summary>
+internal delegate void CompletedHandler();
