@@ -285,7 +285,7 @@ public sealed class WatchFolderManager {
         // watch the files recursively
         watcher.Path = folder.Path;
         watcher.IncludeSubdirectories = true;
-        watcher.Filter = "*.dll";
+        watcher.Filter = "*.*";
         watcher.InternalBufferSize = 65536;
 
         watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.CreationTime;
@@ -338,7 +338,7 @@ public sealed class WatchFolderManager {
         string filePath = e.FullPath;
         string extension = Path.GetExtension(filePath);
         // only supported files are indexed
-        if (!f.um().vb().Contains(Strings.tc(-1710424213) + extension)) {
+        if (!f.um().vb().Contains(Strings.DecodeString(-1710424213) + extension)) {
             return;
         }
 

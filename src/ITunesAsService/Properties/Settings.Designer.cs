@@ -12,5 +12,29 @@ namespace ITunesAsService.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("iTunes.Application")]
+        public string ITunesApplicationType {
+            get {
+                return ((string)(this["ITunesApplicationType"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Settings.xml")]
+        public string SettingsFile {
+            get {
+                return ((string)(this["SettingsFile"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("Core.xml")]
+        public string CoreFile {
+            get {
+                return ((string)(this["CoreFile"]));
+            }
+        }
     }
 }
