@@ -4,35 +4,35 @@
 
 public struct FolderStats {
 
-    private int fileCount;
+    private int addedCount;
 
-    private int byteCount;
+    private int deletedCount;
 
     // <summary>
-    //   Returns the file count.
+    //   Returns the added file count.
     // </summary>
-    public int GetFileCount() {
-        return this.fileCount;
+    public int GetAddedCount() {
+        return this.addedCount;
     }
 
     // <summary>
-    //   Sets the file count.
+    //   Sets the added file count.
     // </summary>
-    public void SetFileCount(int value) {
-        this.fileCount = value;
+    public void SetAddedCount(int value) {
+        this.addedCount = value;
     }
 
     // <summary>
-    //   Returns the byte count.
+    //   Returns the deleted file count.
     // </summary>
-    public int GetByteCount() {
-        return this.byteCount;
+    public int GetDeletedCount() {
+        return this.deletedCount;
     }
 
     // <summary>
-    //   Sets the byte count.
+    //   Sets the deleted file count.
     // </summary>
-    public void SetByteCount(int value) {
-        this.byteCount = value;
+    public void SetDeletedCount(int value) {
+        this.deletedCount = value;
     }
 }

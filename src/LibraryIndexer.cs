@@ -67,8 +67,8 @@ internal sealed class LibraryIndexer {
             }
 
             FolderStats stats = new FolderStats();
-            stats.SetFileCount(files.Count());
-            stats.SetByteCount(gone.Count);
+            stats.SetAddedCount(files.Count());
+            stats.SetDeletedCount(gone.Count);
             return stats;
         }
     }

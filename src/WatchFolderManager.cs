@@ -266,7 +266,7 @@ public sealed class WatchFolderManager {
         FolderStats stats = f.um().ve(folder.Path);
         c.ge.Trace(string.Format(
             "Indexing process completed in folder {0}, {1} added, {2} deleted.", 
-                folder.Path, stats.GetFileCount(), stats.GetByteCount()));
+                folder.Path, stats.GetAddedCount(), stats.GetDeletedCount()));
     }
 
     // <summary>

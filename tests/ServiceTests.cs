@@ -44,10 +44,10 @@ public class ServiceTests
         File.WriteAllLines(TestHost.Library, new[] { gone, elsewhere });
 
         FolderStats stats = f.um().ve(folder);
-        Assert.Equal(2, stats.GetFileCount());
-        Assert.Equal(1, stats.GetByteCount());
+        Assert.Equal(2, stats.GetAddedCount());
+        Assert.Equal(1, stats.GetDeletedCount());
         Assert.Equal(new[] { elsewhere, song, nested }, File.ReadAllLines(TestHost.Library));
-        Assert.Equal(0, f.um().ve(folder).GetFileCount());
+        Assert.Equal(0, f.um().ve(folder).GetAddedCount());
 
         // what the watcher hands on for a created and a deleted file
         string created = Path.Combine(folder, "d.wav");
