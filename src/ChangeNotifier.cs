@@ -46,11 +46,11 @@ internal sealed class ChangeNotifier {
         }
     }
 
-    public string GetPrimaryName() {
+    public string GetNewHostAdded() {
         return (f.gy().uv().__ndb649a046ab22b289c4f8864(f.ut() + ".NewHostAdded")
             as String);
     }
-    public string GetAlternateName() {
+    public string GetNeedRetry() {
         return (f.gy().uv().__ndb649a046ab22b289c4f8864(f.ut() + ".NeedRetry")
             as String);
     }

@@ -93,8 +93,8 @@ public class ServiceTests
         writer.__n9b05ac8a0a9964aaf6f6f4e0();
 
         Assert.True(changed.WaitOne(10000));
-        Assert.Equal("host-1", notifier.GetPrimaryName());
-        Assert.Null(notifier.GetAlternateName());
+        Assert.Equal("host-1", notifier.GetNewHostAdded());
+        Assert.Null(notifier.GetNeedRetry());
         Assert.True(notifier.IsEnabled());
     }
 }
