@@ -39,7 +39,7 @@ public sealed class ServiceInstaller {
     // <summary>
     //    Uninstalls the service if it is installed.
     // </summary>
-    public void ReinstallIfPresent() {
+    public void UninstallIfPresent() {
         if (this.IsServiceInstalled()) {
             string[] arguments = new string[2];
             arguments[0] = "/u";
