@@ -31,9 +31,7 @@ public sealed class ServiceInstaller {
         h.hj(password);
 
         // installs the service from this assembly
-        string[] arguments = new string[1];
-        arguments[0] = Assembly.GetExecutingAssembly().Location;
-        ManagedInstallerClass.InstallHelper(arguments);
+        ManagedInstallerClass.InstallHelper(new string[] { Assembly.GetExecutingAssembly().Location });
     } // Install
 
     // <summary>
@@ -41,10 +39,7 @@ public sealed class ServiceInstaller {
     // </summary>
     public void UninstallIfPresent() {
         if (this.IsServiceInstalled()) {
-            string[] arguments = new string[2];
-            arguments[0] = "/u";
-            arguments[1] = Assembly.GetExecutingAssembly().Location;
-            ManagedInstallerClass.InstallHelper(arguments);
+            ManagedInstallerClass.InstallHelper(new string[] { "/u", Assembly.GetExecutingAssembly().Location });
         }
     } // Uninstall
 
@@ -104,10 +99,7 @@ public sealed class ServiceInstaller {
             found = services[index];
             break;
         }
-        if (found != null) {
-            return true;
-        }
-        return false;
+        return found != null;
     }
 
     // <summary>
