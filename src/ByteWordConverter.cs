@@ -26,18 +26,18 @@ internal sealed partial class ByteWordConverter {
         int wordIndex = 0;
         if (byteCount > 3) {
             while (offset < byteCount - 3) {
-                uint word = (uint)(wordIndex < words.Length ? words[wordIndex] : 0);
+                uint word = wordIndex < words.Length ? words[wordIndex] : 0;
                 bytes[offset + 3] = (byte)(word >> 24);
                 bytes[offset + 2] = (byte)((word >> 16) & 0xFFu);
                 bytes[offset + 1] = (byte)((word >> 8) & 0xFFu);
                 bytes[offset] = (byte)(word & 0xFFu);
 
                 offset += 4;
-                wordIndex = wordIndex + 1;
+                wordIndex++;
             }
         }
         // the remaining bytes of the last word
-        uint lastWord = (uint)(wordIndex < words.Length ? words[wordIndex] : 0);
+        uint lastWord = wordIndex < words.Length ? words[wordIndex] : 0;
         if (offset < byteCount)
             bytes[offset] = (byte)(lastWord & 0xFFu);
         offset++;
