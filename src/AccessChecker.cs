@@ -38,9 +38,8 @@ internal sealed class AccessChecker {
         string user = parts[1];
         // try to log on the supplied user in the domain
         IntPtr token;
-        bool loggedOn = l.hv(user, domain, password, l.y.LOGON32_LOGON_INTERACTIVE, 
+        return l.hv(user, domain, password, l.y.LOGON32_LOGON_INTERACTIVE, 
                 l.x.LOGON32_PROVIDER_DEFAULT, out token);
-        return loggedOn;
     }
 
     private bool HasFolderAccess(string account, string password, string folder) {

@@ -91,7 +91,6 @@ internal class GaloisField : System.ICloneable {
         uint index = 1;
         for (; index < FieldSize; index++) {
             counts[index] = 2;
-            continue;
         }
         for (uint x = 1; x < this.FieldSize; x++) {
             uint logX = this.LogTable[x];
