@@ -1,6 +1,6 @@
 // <summary>
 //   Holds a date format, a range and a state while reading.
-// <summary>
+// </summary>
 internal sealed class ReadContext {
 
     // the date format
