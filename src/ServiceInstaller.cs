@@ -32,7 +32,7 @@ public sealed class ServiceInstaller {
 
         // installs the service from this assembly
         ManagedInstallerClass.InstallHelper(new string[] { Assembly.GetExecutingAssembly().Location });
-    } // Install
+    } // InstallService
 
     // <summary>
     //    Uninstalls the service if it is installed.
@@ -41,7 +41,7 @@ public sealed class ServiceInstaller {
         if (this.IsServiceInstalled()) {
             ManagedInstallerClass.InstallHelper(new string[] { "/u", Assembly.GetExecutingAssembly().Location });
         }
-    } // Uninstall
+    } // UninstallIfPresent
 
     // <summary>
     //   Get the service current status.

@@ -177,7 +177,7 @@ public sealed class WatchFolderManager {
         }
 
         return true;
-    } // add
+    } // AddFolder
 
     // <summary>
     //   Removes the supplied folder paths.
@@ -256,7 +256,7 @@ public sealed class WatchFolderManager {
                 }
             }
         }
-    } // ObserveFolders
+    } // ScanFolders
 
     // <summary>
     //    Indexes a watched folder.
@@ -298,7 +298,7 @@ public sealed class WatchFolderManager {
         watcher.EnableRaisingEvents = true;
 
         c.ge.Info("Watching folder " + folder.Path + "...");
-    } // startFileWatcher
+    } // StartWatcher
 
     // <summary>
     //   Stops the file system watcher for a folder.
@@ -316,7 +316,7 @@ public sealed class WatchFolderManager {
         this.GetWatchers().Remove(folder);
 
         c.ge.Info("Stop watching folder " + folder.Path + "...");
-    } // stopFileWatcher
+    } // StopWatcher
 
     // <summary>
     //   Raised by a folder watcher on an error.
@@ -329,7 +329,7 @@ public sealed class WatchFolderManager {
         folder.ForcedToScan = true;
         c.ge.TraceException("Improving observed folder " +
                 folder.Path + ", exception trace follows.\n", exception);
-    } // watcher_Error
+    } // OnWatcherError
 
     // <summary>
     //   Raised by a folder watcher on changed files.
@@ -357,7 +357,7 @@ public sealed class WatchFolderManager {
         c.ge.Trace("Improving observed folder " + folder.Path + " with file "
             + filePath + " was " + Enum.GetName(typeof(WatcherChangeTypes), e.ChangeType));
 
-    } // watcher_Changed
+    } // OnWatcherChanged
 
     // <summary>
     //   Stores the folders in the persistent storage.
@@ -368,7 +368,7 @@ public sealed class WatchFolderManager {
             f.gy().hd().__n9b05ac8a0a9964aaf6f6f4e0();
             c.ge.Info("Persisting updated folders...");
         }   
-    } // store
+    } // SaveFolders
 
     private bool IsNewFolder(WatchFolder folder) {
         return !folders.Any(item => item.Path == folder.Path);
