@@ -46,7 +46,7 @@ internal sealed class LibraryIndexer {
     //   Adds the supported files of a folder that the library lacks and
     //   removes the tracks under it whose files are gone.
     // </summary>
-    // <returns>The count of added files and, as byte count, of removed tracks.</returns>
+    // <returns>The counts of added files and of removed tracks.</returns>
     public FolderStats ve(string path) {
         lock (this.sync) {
             List<IITFileOrCDTrack> tracks = this.GetFileTracks();
